@@ -20,7 +20,7 @@ public static class Program {
 		string command;
 		while ((command = Console.ReadLine()) != null) {
 			Console.WriteLine(Play(command));
-			if (Engine.Quitting)
+			if (Application.quitting)
 				return;
 		}
 	}
@@ -113,7 +113,7 @@ public static class Program {
 			default:
 				return "commands: click, space, wait SECONDS, hit fly|MushSlo|luciole";
 		}
-		return Engine.Quitting ? "quit" : Screen();
+		return Application.quitting ? "quit" : Screen();
 	}
 
 	static void Step(bool mouseDown, KeyCode keyDown, Action physics) {

@@ -217,8 +217,6 @@ namespace UnityEngine {
 			Application.quitting = false;
 		}
 
-		public static bool Quitting { get { return Application.quitting; } }
-
 		/// <summary>
 		/// One frame: Awake, then Start, of each script not yet run, then physics, then Update of each
 		/// started script. A script runs only while its object is active and in the scene; an input is
@@ -238,7 +236,7 @@ namespace UnityEngine {
 		static void ForEachScript(Func<MonoBehaviour, bool> due, Action<MonoBehaviour> run) {
 			foreach (GameObject o in scene.ToList())
 				foreach (MonoBehaviour s in o.components.OfType<MonoBehaviour>().ToList())
-					if (o.activeSelf && scene.Contains(o) && o.components.Contains(s) && due(s))
+					if (o.activeSelf && scene.Contains(o) && due(s))
 						run(s);
 		}
 
