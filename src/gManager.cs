@@ -69,15 +69,18 @@ public class gManager : MonoBehaviour {
 		}
 		if (Input.GetMouseButtonDown(0) && isPlaying == false)
 		{	
-			// Quits only once the game-over sprite has fully faded in to alpha 1.
+			// Quits only once the game-over sprite has fully faded in to alpha 1; until then a click
+			// after game over does nothing.
 			if(gameOver.GetComponent<SpriteRenderer>().color.a == 1 && isGameOver == true){
 				Application.Quit();
 			}
+			else if(isGameOver == false){
 				isPlaying = true;
 				iTween.ValueTo(gameObject, iTween.Hash("from", 1f, "to", 0, "time", 3f,  "onupdate", "TweenedAlpha", "oncomplete", "showChameleon",
 														 "loop", "none", "easeType", "easeOutQuint")  );
 				chameleon.SetActive(true);
 				startLevel(0);
+			}
 		}
 		if(nbFlies < 1){
 			
@@ -97,12 +100,14 @@ public class gManager : MonoBehaviour {
 
 	/// <summary>
 	/// Two tweens share this. While titleAlpha is nonzero it fades the title; once it is 0, later
-	/// updates drive the chameleon group.
+	/// updates drive the chameleon group until the game is over, when the game-over fade takes it.
 	/// </summary>
 	void TweenedAlpha(float newValue)
 	{
 		if(titleAlpha == 0 ){
-			alphaCameleon = newValue;
+			if(isGameOver == false){
+				alphaCameleon = newValue;
+			}
 		}
 		else{
 		titleAlpha = newValue;

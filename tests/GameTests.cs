@@ -107,7 +107,13 @@ public class GameTests {
 		shown = Play("wait 3.1");
 		Assert.Equal("0.00", shown["chameleon"]);
 		Assert.True(Number(shown, "gameover") < 1);
+		Assert.Equal(shown["flies"], Play("click")["flies"]);
 		Assert.Equal("1.00", Play("wait 3.1")["gameover"]);
+		Assert.Equal("quit", Program.Play("click"));
+		Program.Build();
+		CatchFlies(Play("click", "space", "wait 0.3"));
+		shown = Play("wait 0.3", "space", "wait 0.3", "hit luciole", "wait 6.2");
+		Assert.Equal("1.00", shown["gameover"]);
 		Assert.Equal("quit", Program.Play("click"));
 	}
 
