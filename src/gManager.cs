@@ -161,8 +161,8 @@ public class gManager : MonoBehaviour {
 		for (int i = 0; i < nbMush; i++) {	
 			float posy = (i*2)-3;
 			float posx = Random.Range(8.2f,8.6f);
-			float lol = Random.Range(0.4f,0.7f);
-		  	Instantiate(mushSlomo, new Vector3(posx, posy, 0), new Quaternion(transform.localRotation.x, transform.localRotation.y, lol, transform.localRotation.w));
+			float rotationZ = Random.Range(0.4f,0.7f);
+		  	Instantiate(mushSlomo, new Vector3(posx, posy, 0), new Quaternion(transform.localRotation.x, transform.localRotation.y, rotationZ, transform.localRotation.w));
 	  	}
 	}
 
@@ -172,21 +172,21 @@ public class gManager : MonoBehaviour {
 			// Integer ranges: x is 0 to 5 and y is 2 or 3.
 			float posx = Random.Range(0, 6);
 			float posy = Random.Range(2, 4);
-			GameObject prout = Instantiate(fly, new Vector3(posx, posy, -0.5f), Quaternion.identity) as GameObject;
+			GameObject newFly = Instantiate(fly, new Vector3(posx, posy, -0.5f), Quaternion.identity) as GameObject;
 			int direction = Random.Range(0, 4);
 			// Directions 0 and 1 move the same way, so half the flies get this motion. Pingpong
 			// takes 3 or 4 seconds each way.
 			if(direction == 0){
-				iTween.MoveBy(prout, iTween.Hash("x", Random.Range(-6f, 2f),"y", Random.Range(-5f, -2f),"looptype", "pingpong", "time", Random.Range(3, 5), "easeType", "easeInOutQuad"));
+				iTween.MoveBy(newFly, iTween.Hash("x", Random.Range(-6f, 2f),"y", Random.Range(-5f, -2f),"looptype", "pingpong", "time", Random.Range(3, 5), "easeType", "easeInOutQuad"));
 			}
 			if(direction == 1){
-				iTween.MoveBy(prout, iTween.Hash("x", Random.Range(-6f, 2f),"y", Random.Range(-5f, -2f),"looptype", "pingpong", "time", Random.Range(3, 5), "easeType", "easeInOutQuad"));
+				iTween.MoveBy(newFly, iTween.Hash("x", Random.Range(-6f, 2f),"y", Random.Range(-5f, -2f),"looptype", "pingpong", "time", Random.Range(3, 5), "easeType", "easeInOutQuad"));
 			}
 			if(direction == 2){
-				iTween.MoveBy(prout, iTween.Hash("y", Random.Range(-5f, -2f),"x", Random.Range(-1.0f, 1.0f), "looptype", "pingpong", "time", Random.Range(3, 5), "easeType", "easeInOutQuad"));
+				iTween.MoveBy(newFly, iTween.Hash("y", Random.Range(-5f, -2f),"x", Random.Range(-1.0f, 1.0f), "looptype", "pingpong", "time", Random.Range(3, 5), "easeType", "easeInOutQuad"));
 			}
 			if(direction == 3){
-				iTween.MoveBy(prout, iTween.Hash("y", Random.Range(-5f, -2f),"x", Random.Range(-3.0f, -4.0f), "looptype", "pingpong", "time", Random.Range(3, 5), "easeType", "easeInOutQuad"));
+				iTween.MoveBy(newFly, iTween.Hash("y", Random.Range(-5f, -2f),"x", Random.Range(-3.0f, -4.0f), "looptype", "pingpong", "time", Random.Range(3, 5), "easeType", "easeInOutQuad"));
 			}
 	  	}
 	}
@@ -196,9 +196,9 @@ public class gManager : MonoBehaviour {
 			// The maximum is excluded, so x is always -3 and y is -3 to 2.
 			float posx = Random.Range(-3, -2);
 			float posy = Random.Range(-3, 3);
-			GameObject prout = Instantiate(luciole, new Vector3(posx, posy, -0.5f), Quaternion.identity) as GameObject;
+			GameObject newLuciole = Instantiate(luciole, new Vector3(posx, posy, -0.5f), Quaternion.identity) as GameObject;
 			int direction = Random.Range(0, 4);
-			iTween.MoveBy(prout, iTween.Hash("y", Random.Range(1.0f, 3.0f), "looptype", "pingpong", "time", Random.Range(3, 5), "easeType", "easeInOutQuad"));
+			iTween.MoveBy(newLuciole, iTween.Hash("y", Random.Range(1.0f, 3.0f), "looptype", "pingpong", "time", Random.Range(3, 5), "easeType", "easeInOutQuad"));
 	  	}
 	}
 }
