@@ -84,9 +84,8 @@ public class gManager : MonoBehaviour {
 		}
 		if(nbFlies < 1){
 			
-			// 0.92 is the extended size set in pivot; the tongue is pulled back only when it sits
-			// exactly there.
-			if(tongue.transform.localScale.x == 0.92f){
+			// The tongue is pulled back only when it sits exactly at pivot's extended size.
+			if(tongue.transform.localScale.x == Pivot.tongueSize){
 				Pivot.returnTongue();
 				Pivot.isMoving = true;
 				Pivot.isLaunch = false;
